@@ -1,5 +1,4 @@
 using NordeFen.Helpers;
-using NordeFen.Interface;
 using NordeFen.Models;
 using NordeFen.View;
 using System;

@@ -11,7 +11,7 @@ namespace NordeFen
 {
     public static class GlobalSettings
     {
-        public const string WebServerUrl = "https://www.appserver.example/escolaexemplo/";
+        public static readonly string WebServerUrl = Environment.GetEnvironmentVariable("WEBSERVER_URL") ?? "https://www.appserver.example/escolaexemplo/";
         public const int versao = 3;
         public const string AppName = "Escola Exemplo";
         /// <summary>

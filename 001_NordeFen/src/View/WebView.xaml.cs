@@ -41,11 +41,11 @@ namespace NordeFen.View
 
             // Portal pages stay in the embedded view; every other address outside the navigation
             // exception is cancelled and handed to the system browser.
-            if(extensao.Contains(".asp?app=1&token=") && e.Url.Contains("galremex"))
+            if(extensao.Contains(".asp?app=1&token=") && e.Url.StartsWith(GlobalSettings.WebServerUrl))
             {
                     
             }
-            else if (extensao == "" && e.Url.Contains("galremex"))
+            else if (extensao == "" && e.Url.StartsWith(GlobalSettings.WebServerUrl))
             {
                     
             }
