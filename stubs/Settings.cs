@@ -21,7 +21,11 @@ namespace Plugin.Settings
 
 		static string Arquivo(string key) => Path.Combine(Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Settings")).FullName, key);
 
-		public string GetValueOrDefault(string key, string defaultValue) => File.Exists(Arquivo(key)) ? File.ReadAllText(Arquivo(key)) : defaultValue;
+		public string GetValueOrDefault(string key, string defaultValue)
+		{
+			var arquivo = Arquivo(key);
+			return File.Exists(arquivo) ? File.ReadAllText(arquivo) : defaultValue;
+		}
 
 		public bool AddOrUpdateValue(string key, string value)
 		{

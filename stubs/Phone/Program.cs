@@ -59,8 +59,9 @@ public class Telefone
 	{
 		lock (this)
 		{
-			var linhas = new List<string> { "== " + Pagina.Title };
-			foreach (var elemento in Visiveis(Pagina))
+			var pagina = Pagina;
+			var linhas = new List<string> { "== " + pagina.Title };
+			foreach (var elemento in Visiveis(pagina))
 				if (elemento is Label label && label.Text != "")
 					linhas.Add(label.Text);
 				else if (elemento is Entry entry)
@@ -79,7 +80,7 @@ public class Telefone
 					}
 					linhas.Add($"web: {_endereco} (cookies: {CookieManager.Instance.GetCookie(_endereco)})");
 				}
-			linhas.AddRange(Pagina.ToolbarItems.Select(t => $"[{t.Text}]"));
+			linhas.AddRange(pagina.ToolbarItems.Select(t => $"[{t.Text}]"));
 			return string.Join("\n", linhas);
 		}
 	}
