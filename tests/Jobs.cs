@@ -114,7 +114,7 @@ public class Jobs
 		telefone.Executar("open https://example.org/a.docx");
 		telefone.Executar("open https://example.org/");
 		Assert.Contains($"web: {Url}aluno/ ", telefone.Tela());
-		Assert.EndsWith("[popup closed] Abrindo\n[browser] https://view.officeapps.live.com/op/view.aspx?src=https://example.org/a.docx\n[browser] https://example.org/\n", _saida.ToString());
+		Assert.EndsWith("[popup closed] Abrindo\n[browser] https://view.officeapps.live.com/op/view.aspx?src=https%3A%2F%2Fexample.org%2Fa.docx\n[browser] https://example.org/\n", _saida.ToString());
 	}
 
 	[Fact]

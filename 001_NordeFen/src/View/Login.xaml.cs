@@ -18,9 +18,8 @@ namespace NordeFen.View
 		{
 			InitializeComponent();
 			
-			// The check runs on a fixed address, so the development warning shows only if that
-			// literal contains "dev".
-			if ("https://www.galremex.com.br/evlelia/".Contains("dev"))
+			// The development warning shows when the server address contains "dev".
+			if (GlobalSettings.WebServerUrl.Contains("dev"))
 			{
 				verificadorModoDev.Text = "Você está em modo de desenvolvimento!";
 			}

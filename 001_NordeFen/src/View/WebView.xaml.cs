@@ -54,12 +54,11 @@ namespace NordeFen.View
                 if (!e.Url.Contains("navigation.to"))
                 {
                     e.Cancel = true;
-                    // Office files go to the online viewer with the raw address appended,
-                    // unencoded, as its source parameter.
+                    // Office files go to the online viewer with the encoded address as its source parameter.
                     if (extensao == ".doc" || extensao == ".docx" || extensao == ".ppt" || extensao == ".pptx" ||
                         extensao == ".xls" || extensao == ".xlsx")
                     {
-                        AbrirPaginaNoNavegador("https://view.officeapps.live.com/op/view.aspx?src=" + e.Url);
+                        AbrirPaginaNoNavegador("https://view.officeapps.live.com/op/view.aspx?src=" + Uri.EscapeDataString(e.Url));
                     }
                     else
                     {
