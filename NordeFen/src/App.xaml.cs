@@ -55,8 +55,7 @@ namespace NordeFen
             // A result of 0 swaps in user selection and clears the stored session.
             if (await _httpClientHelper.ValidarSession() == 0)
             {
-                var login = new SelecionarUsuario();
-                MainPage = login;
+                MainPage = new SelecionarUsuario();
                 _httpClientHelper.Session = "";
             }
         }
