@@ -34,11 +34,11 @@ namespace NordeFen.Droid
         {
             base.OnElementChanged(e);
 
-            var sv = (Renders.WebViewEx)Element;
+            var webView = (Renders.WebViewEx)Element;
             if (e.NewElement != null)
             {
                 // Cookies are applied only when a new element is attached, before it shows pages.
-                SetCookie(sv.Cookies);
+                SetCookie(webView.Cookies);
             }
         }
 
